@@ -1,0 +1,5 @@
+public class CostumeMetadata
+{
+	public int Id;
+	public int UnlockRequirement;
+}

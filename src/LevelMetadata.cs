@@ -1,0 +1,5 @@
+public class LevelMetadata
+{
+	public int LevelId;
+	public int Chapter;
+}
