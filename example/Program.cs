@@ -7,19 +7,12 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Plays Unity's part: builds the scenes' objects, runs the frames and turns each line read into a
-/// tap. The first argument, if any, is the folder for saves.
+/// Plays Unity's part: builds the scenes, runs the frames and turns each line read into a tap.
 /// </summary>
 public static class Program
 {
-	public const float SecondsATap = 5f;
-
-	public static void Main(string[] args)
+	public static void Main()
 	{
-		if (args.Length > 0)
-		{
-			Application.persistentDataPath = args[0];
-		}
 		RegisterScenes();
 		SceneManager.LoadScene("Boot");
 		Show();
@@ -55,6 +48,23 @@ public static class Program
 			intro.Critter2 = New<Animation>("Critter2").gameObject;
 			intro.Guard = New<Animation>("Guard").gameObject;
 		};
+		Engine.SceneBuilders["UI_Media"] = () =>
+		{
+			New<MediaMenu>("MediaMenu");
+			NewMediaItem("intro", true, 0);
+			NewMediaItem("1", false, 24);
+			NewMediaItem("2", false, 120);
+		};
+	}
+
+	private static void NewMediaItem(string mediaId, bool isVideo, int levelRequirement)
+	{
+		MediaMenuItem item = New<MediaMenuItem>("MediaMenuItem_" + mediaId);
+		item.MediaId = mediaId;
+		item.IsVideo = isVideo;
+		item.LevelRequirement = levelRequirement;
+		item.LockedPanel = new GameObject("LockedPanel_" + mediaId);
+		item.ReqText = new GameObject("ReqText_" + mediaId);
 	}
 
 	private static T New<T>(string name) where T : Component, new()
@@ -63,10 +73,18 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Calls OnButtonTapped_ and the name on the newest live object that has it.
+	/// Taps the media item of that id as its button does, else calls OnButtonTapped_ and the name
+	/// on the newest object that has it.
 	/// </summary>
 	public static void Tap(string name)
 	{
+		MediaMenuItem item = Object.FindObjectsOfType<MediaMenuItem>().FirstOrDefault(i => i.MediaId == name);
+		if (item != null)
+		{
+			Object.FindObjectsOfType<MediaMenu>()[0].DisableTaps();
+			item.OnTapped();
+			return;
+		}
 		foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>().Reverse())
 		{
 			MethodInfo method = behaviour.GetType().GetMethod("OnButtonTapped_" + name);
@@ -79,13 +97,10 @@ public static class Program
 		Console.WriteLine("Nothing to tap: " + name);
 	}
 
-	/// <summary>
-	/// Runs a few seconds, then prints the scene and each active object's position and scale.
-	/// </summary>
 	public static void Show()
 	{
-		Engine.Run(SecondsATap);
-		Console.WriteLine("== {0}", SceneManager.GetActiveScene().name);
+		Engine.Run(5f);
+		Console.WriteLine("== {0}", Engine.ActiveScene);
 		foreach (Transform transform in Object.FindObjectsOfType<Transform>())
 		{
 			Console.WriteLine("   {0} {1} {2}", transform.gameObject.name, transform.localPosition, transform.localScale);

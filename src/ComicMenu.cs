@@ -1,15 +1,12 @@
 using System;
 using UnityEngine;
 
-/// <summary>
-/// A modal that shows one comic until it is closed.
-/// </summary>
 public class ComicMenu : MonoBehaviour
 {
 	private Action onClose;
 
 	/// <summary>
-	/// The flag is kept for its callers; what it is for can't be told from them.
+	/// The flag's use is not known.
 	/// </summary>
 	public static void Show(int comicId, bool flag, Action onClose)
 	{

@@ -4,30 +4,37 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-/// <summary>
-/// The game's shared state: its levels and costumes, read from StreamingAssets, and the one theme
-/// that plays on across scenes.
-/// </summary>
 public static class CritterEscape
 {
 	public static bool Initialized;
 	public static int CurrentPrologueLevel;
 
-	public static readonly Dictionary<int, LevelMetadata> Levels = ReadTable("levels.csv").ToDictionary(row => row[0], row => new LevelMetadata { LevelId = row[0], Chapter = row[1] });
+	public static readonly Dictionary<int, LevelMetadata> Levels = new Dictionary<int, LevelMetadata>();
 	public static readonly Dictionary<int, CostumeMetadata> Costumes = ReadTable("costumes.csv").ToDictionary(row => row[0], row => new CostumeMetadata { Id = row[0], UnlockRequirement = row[1] });
 
 	private static AudioSource theme;
 
 	/// <summary>
-	/// The rows of a data file below its header, as numbers.
+	/// Levels are numbered on from chapter to chapter.
 	/// </summary>
+	static CritterEscape()
+	{
+		foreach (int[] chapter in ReadTable("chapters.csv"))
+		{
+			for (int level = 0; level < chapter[1]; level++)
+			{
+				Levels.Add(Levels.Count, new LevelMetadata { LevelId = Levels.Count, Chapter = chapter[0] });
+			}
+		}
+	}
+
 	private static IEnumerable<int[]> ReadTable(string file)
 	{
 		return File.ReadLines(Path.Combine(Application.streamingAssetsPath, file)).Skip(1).Select(line => line.Split(',').Select(int.Parse).ToArray());
 	}
 
 	/// <summary>
-	/// Plays the clip looped in place of the theme before it; null stops the theme.
+	/// Plays the clip looped as the theme; null stops it.
 	/// </summary>
 	public static void SetTheme(AudioClip clip)
 	{

@@ -4,8 +4,7 @@ using UnityEngine;
 public static class MoviePlayer
 {
 	/// <summary>
-	/// Plays the file full screen and runs onComplete once it has ended. The flag is kept for its
-	/// callers; what it is for can't be told from them.
+	/// Plays the file full screen, then runs onComplete. The flag's use is not known.
 	/// </summary>
 	public static void Play(string file, Action onComplete, bool flag)
 	{

@@ -1,9 +1,6 @@
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// The player's progress, kept in PlayerPrefs; Save writes it to disk.
-/// </summary>
 public static class Player
 {
 	public static bool Muted
@@ -24,9 +21,6 @@ public static class Player
 		set { PlayerPrefs.SetInt("level", value); }
 	}
 
-	/// <summary>
-	/// Records the stars won in a level; a level with at least one star is completed.
-	/// </summary>
 	public static void SetLevelProgress(int levelId, int stars)
 	{
 		PlayerPrefs.SetInt("stars_" + levelId, stars);
@@ -37,9 +31,6 @@ public static class Player
 		return PlayerPrefs.GetInt("stars_" + levelId, 0) >= 1;
 	}
 
-	/// <summary>
-	/// Gives one more of the gadget, saved at once when asked.
-	/// </summary>
 	public static void AddItem(PowerupType type, bool save)
 	{
 		PlayerPrefs.SetInt("item_" + type, PlayerPrefs.GetInt("item_" + type, 0) + 1);
@@ -59,9 +50,6 @@ public static class Player
 		return CritterEscape.Levels.Values.Where(level => level.Chapter == chapter).Sum(level => PlayerPrefs.GetInt("stars_" + level.LevelId, 0));
 	}
 
-	/// <summary>
-	/// Three stars for each level of the chapter.
-	/// </summary>
 	public static int StarsAvailableForChapter(int chapter)
 	{
 		return CritterEscape.Levels.Values.Count(level => level.Chapter == chapter) * 3;

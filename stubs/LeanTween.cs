@@ -1,5 +1,4 @@
-// Stand-in for the LeanTween library: only the tweens that this project starts, moving the values
-// over the stand-in engine's frames. A tween ends with the object that it moves.
+// Stand-in for the LeanTween library. A tween runs over the frames and ends with its object.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -14,7 +13,7 @@ public enum LeanTweenType
 
 public class LTDescr
 {
-	internal LeanTweenType ease = LeanTweenType.linear;
+	internal LeanTweenType ease;
 	internal bool useEstimatedTime;
 	internal Action onComplete;
 
@@ -24,9 +23,6 @@ public class LTDescr
 		return this;
 	}
 
-	/// <summary>
-	/// With estimated time the tween runs on unscaled time, so timeScale does not stop it.
-	/// </summary>
 	public LTDescr setUseEstimatedTime(bool useEstimatedTime)
 	{
 		this.useEstimatedTime = useEstimatedTime;
@@ -44,31 +40,30 @@ public static class LeanTween
 {
 	public static LTDescr scale(GameObject gameObject, Vector3 to, float time)
 	{
-		Vector3 from = gameObject.transform.localScale;
-		return Tween(gameObject, time, ratio => gameObject.transform.localScale = Vector3.LerpUnclamped(from, to, ratio));
+		Transform transform = gameObject.transform;
+		Vector3 from = transform.localScale;
+		return Tween(gameObject, time, ratio => transform.localScale = Vector3.LerpUnclamped(from, to, ratio));
 	}
 
 	public static LTDescr moveLocalX(GameObject gameObject, float to, float time)
 	{
 		Transform transform = gameObject.transform;
-		Vector3 from = transform.localPosition;
-		return Tween(gameObject, time, ratio => transform.localPosition = new Vector3(from.x + (to - from.x) * ratio, transform.localPosition.y, transform.localPosition.z));
+		float from = transform.localPosition.x;
+		return Tween(gameObject, time, ratio => transform.localPosition = new Vector3(from + (to - from) * ratio, transform.localPosition.y, transform.localPosition.z));
 	}
 
 	public static LTDescr moveLocalY(GameObject gameObject, float to, float time)
 	{
 		Transform transform = gameObject.transform;
-		Vector3 from = transform.localPosition;
-		return Tween(gameObject, time, ratio => transform.localPosition = new Vector3(transform.localPosition.x, from.y + (to - from.y) * ratio, transform.localPosition.z));
+		float from = transform.localPosition.y;
+		return Tween(gameObject, time, ratio => transform.localPosition = new Vector3(transform.localPosition.x, from + (to - from) * ratio, transform.localPosition.z));
 	}
 
-	/// <summary>
-	/// Grows the scale by up to scaleBy of itself and swings back to the scale it began with.
-	/// </summary>
 	public static LTDescr punchScale(GameObject gameObject, float scaleBy, float time)
 	{
-		Vector3 from = gameObject.transform.localScale;
-		return Tween(gameObject, time, ratio => gameObject.transform.localScale = from * (1f + scaleBy * ratio)).setEase(LeanTweenType.punch);
+		Transform transform = gameObject.transform;
+		Vector3 from = transform.localScale;
+		return Tween(gameObject, time, ratio => transform.localScale = from * (1f + scaleBy * ratio)).setEase(LeanTweenType.punch);
 	}
 
 	private static LTDescr Tween(GameObject gameObject, float time, Action<float> apply)
@@ -80,12 +75,11 @@ public static class LeanTween
 
 	private static IEnumerator Run(LTDescr descr, float time, Action<float> apply)
 	{
-		float passed = 0f;
-		while (passed < time)
+		for (float passed = 0f; passed < time; )
 		{
 			yield return null;
 			passed += descr.useEstimatedTime ? Time.unscaledDeltaTime : Time.deltaTime;
-			apply(Ease(descr.ease, Math.Min(passed / time, 1f)));
+			apply(Ease(descr.ease, Math.Min(passed / time, 1.0)));
 		}
 		if (descr.onComplete != null)
 		{
@@ -94,18 +88,16 @@ public static class LeanTween
 	}
 
 	/// <summary>
-	/// Where the tween stands at a ratio of its time: 1 at the end, but 0 for a punch.
+	/// How far the tween has gone at a ratio of its time: 1 at the end, 0 for a punch.
 	/// </summary>
 	private static float Ease(LeanTweenType ease, double t)
 	{
-		const double back = 1.70158;
 		switch (ease)
 		{
 			case LeanTweenType.easeInBack:
-				return (float)(t * t * ((back + 1) * t - back));
+				return (float)(t * t * (2.70158 * t - 1.70158));
 			case LeanTweenType.easeOutBack:
-				t -= 1;
-				return (float)(t * t * ((back + 1) * t + back) + 1);
+				return 1f - Ease(LeanTweenType.easeInBack, 1 - t);
 			case LeanTweenType.punch:
 				return (float)(Math.Sin(t * Math.PI) * (1 - t));
 			default:

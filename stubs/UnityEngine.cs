@@ -1,6 +1,4 @@
-// Stand-in for the Unity engine, which can't run here: only the members that this project calls,
-// under Unity's names, and a frame loop in simulated time that the host (example/Program.cs) drives.
-// What a player would see or hear prints one line.
+// Stand-in for the Unity engine, run in simulated time. What a player would see or hear prints a line.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,14 +9,14 @@ using System.Reflection;
 namespace UnityEngine
 {
 	/// <summary>
-	/// Not Unity's own: the host's handle on the frame loop. Each frame is 1/30 s of simulated time.
+	/// Not Unity's: the host's hold on the frames, of 1/30 s each.
 	/// </summary>
 	public static class Engine
 	{
-		public const float FrameTime = 1f / 30f;
+		private const float FrameTime = 1f / 30f;
 		public static readonly Dictionary<string, Action> SceneBuilders = new Dictionary<string, Action>();
 		internal static readonly List<GameObject> objects = new List<GameObject>();
-		internal static string activeScene;
+		public static string ActiveScene { get; private set; }
 		internal static string sceneToLoad;
 		private static readonly List<Routine> routines = new List<Routine>();
 
@@ -47,34 +45,25 @@ namespace UnityEngine
 			if (sceneToLoad != null)
 			{
 				objects.ForEach(o => o.destroyed |= !o.kept);
-				activeScene = sceneToLoad;
+				ActiveScene = sceneToLoad;
 				sceneToLoad = null;
-				Debug.Log("Scene loaded: " + activeScene);
+				Debug.Log("Scene loaded: " + ActiveScene);
 				Action build;
-				if (SceneBuilders.TryGetValue(activeScene, out build))
+				if (SceneBuilders.TryGetValue(ActiveScene, out build))
 				{
 					build();
 				}
 			}
 
-			MonoBehaviour[] behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToArray();
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.awoken))
+			MonoBehaviour[] created = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => !b.started).ToArray();
+			foreach (MonoBehaviour behaviour in created)
 			{
-				behaviour.awoken = true;
 				behaviour.Send("Awake");
 			}
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => !b.started))
+			foreach (MonoBehaviour behaviour in created)
 			{
 				behaviour.started = true;
-				IEnumerator start = behaviour.Send("Start") as IEnumerator;
-				if (start != null)
-				{
-					behaviour.StartCoroutine(start);
-				}
-			}
-			foreach (MonoBehaviour behaviour in behaviours)
-			{
-				behaviour.Send("Update");
+				behaviour.Send("Start");
 			}
 
 			foreach (Routine routine in running)
@@ -91,9 +80,6 @@ namespace UnityEngine
 			Step(routine);
 		}
 
-		/// <summary>
-		/// Runs a coroutine to its next yield, unless it still waits; it ends with its object.
-		/// </summary>
 		private static void Step(Routine routine)
 		{
 			if (routine.owner.destroyed)
@@ -129,9 +115,6 @@ namespace UnityEngine
 			target.kept = true;
 		}
 
-		/// <summary>
-		/// The components of type T on every active object, oldest first.
-		/// </summary>
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToArray();
@@ -186,7 +169,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		internal bool awoken;
 		internal bool started;
 
 		public void StartCoroutine(IEnumerator routine)
@@ -195,12 +177,16 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Calls the named message, such as Awake, where this script has it.
+		/// Calls Awake or Start where this script has it; a Start that yields runs as a coroutine.
 		/// </summary>
-		internal object Send(string message)
+		internal void Send(string message)
 		{
-			MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			return method == null ? null : method.Invoke(this, null);
+			MethodInfo method = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			IEnumerator routine = method == null ? null : method.Invoke(this, null) as IEnumerator;
+			if (routine != null)
+			{
+				StartCoroutine(routine);
+			}
 		}
 	}
 
@@ -217,7 +203,7 @@ namespace UnityEngine
 			this.z = z;
 		}
 
-		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
+		public static Vector3 zero { get { return new Vector3(); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
 
 		public static Vector3 operator *(Vector3 a, float d)
@@ -294,7 +280,7 @@ namespace UnityEngine
 		private static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Game");
 
 		/// <summary>
-		/// The game's own folder for saves, as on a device; the host and tests may point it elsewhere.
+		/// The game's own folder, as on a device; tests may move it.
 		/// </summary>
 		public static string persistentDataPath
 		{
@@ -313,15 +299,16 @@ namespace UnityEngine
 		private static Dictionary<string, int> values;
 		private static string loadedFrom;
 
+		private static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.ini"); } }
+
 		private static Dictionary<string, int> Values
 		{
 			get
 			{
-				string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.ini");
-				if (loadedFrom != path)
+				if (loadedFrom != FilePath)
 				{
-					loadedFrom = path;
-					values = File.Exists(path) ? File.ReadLines(path).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
+					loadedFrom = FilePath;
+					values = File.Exists(loadedFrom) ? File.ReadLines(loadedFrom).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 				}
 				return values;
 			}
@@ -340,7 +327,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			File.WriteAllLines(Path.Combine(Application.persistentDataPath, "PlayerPrefs.ini"), Values.Select(p => p.Key + "=" + p.Value));
+			File.WriteAllLines(FilePath, Values.Select(p => p.Key + "=" + p.Value));
 		}
 	}
 
@@ -377,13 +364,7 @@ namespace UnityEngine
 
 	public static class AudioListener
 	{
-		private static float listenerVolume = 1f;
-
-		public static float volume
-		{
-			get { return listenerVolume; }
-			set { Debug.Log("Volume " + (listenerVolume = value)); }
-		}
+		public static float volume = 1f;
 	}
 
 	public class Animation : Component
@@ -396,9 +377,6 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		/// <summary>
-		/// As on a device, returns once the movie has ended.
-		/// </summary>
 		public static void PlayFullScreenMovie(string path)
 		{
 			Debug.Log("Movie played: " + path);
@@ -406,8 +384,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Stands for the Android activity and the ad SDKs behind it: each call prints a line and returns
-	/// the default value.
+	/// The Android activity and ad SDKs: each call prints a line.
 	/// </summary>
 	public class AndroidJavaObject
 	{
@@ -421,7 +398,7 @@ namespace UnityEngine
 		public T GetStatic<T>(string fieldName)
 		{
 			Debug.LogFormat("Android: {0}.{1}", className, fieldName);
-			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default(T);
+			return (T)(object)new AndroidJavaObject(className + "." + fieldName);
 		}
 
 		public T Call<T>(string methodName, params object[] args)
@@ -454,7 +431,7 @@ namespace UnityEngine.UI
 	public class Graphic : Component
 	{
 		/// <summary>
-		/// The fade is the renderer's work, and there is no renderer here.
+		/// Fading is the renderer's work.
 		/// </summary>
 		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
 		{
@@ -473,31 +450,17 @@ namespace UnityEngine.UI
 	{
 		private float sliderValue;
 
-		public float value
-		{
-			get { return sliderValue; }
-			set { sliderValue = Math.Clamp(value, 0f, 1f); }
-		}
+		public float value { get { return sliderValue; } set { sliderValue = Math.Clamp(value, 0f, 1f); } }
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public struct Scene
-	{
-		public string name { get; set; }
-	}
-
 	public static class SceneManager
 	{
 		public static void LoadScene(string sceneName)
 		{
 			Engine.sceneToLoad = sceneName;
-		}
-
-		public static Scene GetActiveScene()
-		{
-			return new Scene { name = Engine.activeScene };
 		}
 	}
 }
