@@ -305,9 +305,10 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (loadedFrom != FilePath)
+				string path = FilePath;
+				if (loadedFrom != path)
 				{
-					loadedFrom = FilePath;
+					loadedFrom = path;
 					values = File.Exists(loadedFrom) ? File.ReadLines(loadedFrom).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 				}
 				return values;
