@@ -33,7 +33,7 @@ public class MainMenu : BaseMenu
 
 		// The exclamation mark shows until the gear button has been tapped once, which is recorded
 		// as "gear" = 1.
-		Image_Exclamation.gameObject.SetActive(PlayerPrefs.GetInt("gear", 0) == 1 ? false : true);
+		Image_Exclamation.gameObject.SetActive(PlayerPrefs.GetInt("gear", 0) != 1);
 	}
 
 	void Start()
